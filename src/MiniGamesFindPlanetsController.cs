@@ -1,0 +1,87 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+//Controller
+//Scroll Left/Right and Swipe Left/Right
+public class MiniGamesFindPlanetsController : MonoBehaviour
+{
+    //Camera Arr target position
+    public Vector3[] CamTargetPosition;
+    //Camera object
+    public GameObject CamGO;
+
+    /// <summary>
+    /// Index into CamTargetPosition; it wraps at both ends.
+    /// </summary>
+    private int i = 0;
+    private float XStartPos;
+
+    void Start()
+    {
+        i = 0;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (Game.Instance.State == Game.GameState.InProcess)
+        {
+            //Move camera
+            CamGO.transform.position = Vector3.Lerp(CamGO.transform.position, CamTargetPosition[i], 5f * Time.deltaTime);
+
+            //Swipe camera
+            Swipe();
+        }
+    }
+
+    //Touch Swipe
+    private void Swipe()
+    {
+        if (Input.GetMouseButtonDown(0))
+        {
+            XStartPos = Input.mousePosition.x;
+        }
+
+        // Judged on release, so one swipe moves only one step, after a drag of over 50 pixels.
+        if (Input.GetMouseButtonUp(0))
+        {
+            if (XStartPos > Input.mousePosition.x)
+            {
+                // A drag to the left moves to the next point, as the right button does.
+                if (Mathf.Abs(XStartPos - Input.mousePosition.x) > 50)
+                {
+                    RightBtnClick();
+                }
+            }
+            else
+            if (XStartPos < Input.mousePosition.x)
+            {
+                if (Mathf.Abs(XStartPos - Input.mousePosition.x) > 50)
+                {
+                    LeftBtnClick();
+                }
+            }
+        }
+    }
+
+    //Left Button
+    public void LeftBtnClick()
+    {
+        i--;
+        if (i < 0)
+        {
+            // Going left from the first point wraps to the last one.
+            i = CamTargetPosition.Length - 1;
+        }
+    }
+    //Right Button
+    public void RightBtnClick()
+    {
+        i++;
+
+        if (i >= CamTargetPosition.Length)
+        {
+            i = 0;
+        }
+    }
+}

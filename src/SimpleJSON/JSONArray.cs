@@ -1,0 +1,139 @@
+using UnityEngine;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace SimpleJSON
+{
+    public class JSONArray : JSONNode, IEnumerable
+    {
+        private List<JSONNode> m_List = new List<JSONNode>();
+        public JSONArray()
+        {
+
+        }
+
+        /// <summary>
+        /// An index out of range returns a JSONLazyCreator instead of throwing.
+        /// </summary>
+        public override JSONNode this[int aIndex]
+        {
+            get
+            {
+                if (aIndex < 0 || aIndex >= m_List.Count)
+                    return new JSONLazyCreator(this);
+                return m_List[aIndex];
+            }
+            set
+            {
+                // Any index out of range appends. Setting [10] on a three-item array stores the
+                // value at index 3.
+                if (aIndex < 0 || aIndex >= m_List.Count)
+                    m_List.Add(value);
+                else
+                    m_List[aIndex] = value;
+            }
+        }
+
+        /// <summary>
+        /// String keys are ignored: get returns a lazy creator and set appends.
+        /// </summary>
+        public override JSONNode this[string aKey]
+        {
+            get
+            {
+                return new JSONLazyCreator(this);
+            }
+            set
+            {
+                m_List.Add(value);
+            }
+        }
+        public override int Count
+        {
+            get
+            {
+                return m_List.Count;
+            }
+        }
+
+        /// <summary>
+        /// The key is discarded, and the item is appended.
+        /// </summary>
+        public override void Add(string aKey, JSONNode aItem)
+        {
+            m_List.Add(aItem);
+        }
+
+        public override JSONNode Remove(int aIndex)
+        {
+            if (aIndex < 0 || aIndex >= m_List.Count)
+                return null;
+            JSONNode tmp = m_List[aIndex];
+            m_List.RemoveAt(aIndex);
+            return tmp;
+        }
+
+        /// <summary>
+        /// Returns the argument even when it was not in the list.
+        /// </summary>
+        public override JSONNode Remove(JSONNode aNode)
+        {
+            m_List.Remove(aNode);
+            return aNode;
+        }
+
+        public override IEnumerable<JSONNode> Childs
+        {
+            get
+            {
+                foreach (JSONNode N in m_List)
+                    yield return N;
+            }
+        }
+        public IEnumerator GetEnumerator()
+        {
+            foreach (JSONNode N in m_List)
+                yield return N;
+        }
+        public override string ToString()
+        {
+            string tmp = "[ ";
+            foreach (JSONNode N in m_List)
+            {
+                // The length of "[ " is 2, so a separator is added only after the first item has
+                // been written.
+                if (tmp.Length > 2)
+                    tmp += ", ";
+                tmp += N.ToString();
+            }
+            tmp += " ]";
+            return tmp;
+        }
+        public override string ToString(string aPrefix)
+        {
+            string tmp = "[ ";
+            foreach (JSONNode N in m_List)
+            {
+                if (tmp.Length > 3)
+                    tmp += ", ";
+                tmp += "\n" + aPrefix + "   ";
+                tmp += N.ToString(aPrefix + "   ");
+            }
+            tmp += "\n" + aPrefix + "]";
+            return tmp;
+        }
+        /// <summary>
+        /// Layout: one tag byte, a four-byte Int32 count, then each child in order.
+        /// </summary>
+        public override void Serialize(System.IO.BinaryWriter aWriter)
+        {
+            aWriter.Write((byte)JSONBinaryTag.Array);
+            aWriter.Write(m_List.Count);
+            for (int i = 0; i < m_List.Count; i++)
+            {
+                m_List[i].Serialize(aWriter);
+            }
+        }
+    } // End of JSONArray
+}
