@@ -24,7 +24,7 @@ public class MiniGamesFindPlanetsController : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (Game.Instance.State == Game.GameState.InProcess)
+        if (Game.Instance.State == Game.GameState.Normal)
         {
             //Move camera
             CamGO.transform.position = Vector3.Lerp(CamGO.transform.position, CamTargetPosition[i], 5f * Time.deltaTime);

@@ -65,7 +65,7 @@ public class PlanetsInfo : MonoBehaviour
     private void OnMouseUp()
     {
         //if in process
-        if (Game.Instance.State == Game.GameState.InProcess)
+        if (Game.Instance.State == Game.GameState.Normal)
         {
             //if type task is find.we cant select more then 1 planet
             if (TaskController.Instance.TaskType == 3 || TaskController.Instance.TaskType == 4)
