@@ -100,10 +100,10 @@ public class Menu : MonoBehaviour {
     /// <returns></returns>
 	public static bool isLevelLocked(int number)
     {
-		// Returns true when the stored value is above zero. UnlockLevel writes 1, and a missing
+		// Returns true unless the stored value is above zero. UnlockLevel writes 1, and a missing
 		// key reads as 0. The int and string overloads share the prefix, so level 3 and the name
 		// "3" use the same key.
-		return (PlayerPrefsHelper.GetInt("Level_unlocked_" + number,0) > 0);
+		return (PlayerPrefsHelper.GetInt("Level_unlocked_" + number,0) <= 0);
 	}
     /// <summary>
     /// Проверить уровень по названию на закрытость
@@ -112,7 +112,7 @@ public class Menu : MonoBehaviour {
     /// <returns></returns>
 	public static bool isLevelLocked(string name)
     {
-		return (PlayerPrefsHelper.GetInt("Level_unlocked_" + name,0) > 0);
+		return (PlayerPrefsHelper.GetInt("Level_unlocked_" + name,0) <= 0);
 	}
     /// <summary>
     /// Открыть уровень
@@ -339,6 +339,7 @@ public class Menu : MonoBehaviour {
 			SoundBtnTarg = SoundBtnSetting;
 			SettingPanelTarg = SettingPanel;
 		}
+		BackSettingBtnTarg = BackSettingBtn;
 	}
     /// <summary>
     /// Начальная загрузка меню
@@ -662,12 +663,12 @@ public class Menu : MonoBehaviour {
 		if (Settings.SoundEnabled)
 		{
 			OnSoundEnabledButton_Click();
-			SoundBtnSetting.GetComponent<Image>().sprite = SoundOnSpr;
+			SoundBtnSetting.GetComponent<Image>().sprite = SoundOffSpr;
 		}
 		else
 		{
 			OnSoundDisabledButton_Click();
-			SoundBtnSetting.GetComponent<Image>().sprite = SoundOffSpr;
+			SoundBtnSetting.GetComponent<Image>().sprite = SoundOnSpr;
 		}
 
     }
@@ -680,12 +681,12 @@ public class Menu : MonoBehaviour {
 		if (Settings.MusicEnabled)
 		{
 			OnMusicEnabledButton_Click();
-			MusicBtnSetting.GetComponent<Image>().sprite = MusicOnSpr;
+			MusicBtnSetting.GetComponent<Image>().sprite = MusicOffSpr;
 		}
 		else
 		{
 			OnMusicDisabledButton_Click();
-			MusicBtnSetting.GetComponent<Image>().sprite = MusicOffSpr;
+			MusicBtnSetting.GetComponent<Image>().sprite = MusicOnSpr;
 
 		}
 

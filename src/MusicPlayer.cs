@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using System.Collections.Generic;
 
 /// <summary>
@@ -95,6 +96,10 @@ public class MusicPlayer : MonoBehaviour {
         {
             Play();
         }
+        // Registered here, after the first scene's sceneLoaded, which would otherwise start a
+        // second track before this Play.
+        SceneManager.sceneLoaded += (scene, loadMode) => HandleNewSceneEvent();
+        SceneManager.sceneLoaded += (scene, loadMode) => HandleStartEvent();
 	}
 
     public void Play(AudioClip clip)

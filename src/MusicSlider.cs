@@ -11,6 +11,10 @@ public class MusicSlider : MonoBehaviour {
         Settings.MusicChanged += HandleMusicChanged;
     }
 
+    void OnDestroy () {
+        Settings.MusicChanged -= HandleMusicChanged;
+    }
+
     /// <summary>
     /// Keeps the slider in step with the music toggle. Disabling remembers the level and drops it
     /// to 0. Enabling at 0 restores the remembered level, which is 0.5 before any disable.
