@@ -19,7 +19,7 @@ public static class Host
         EngineHost.AddScene("menu", MenuScene.Build);
         EngineHost.AddScene("SolarSystemScene", () => { });
         EngineHost.AddScene("EncyclopediaScene", () => { });
-        EngineHost.AddScene("MiniGamesSceneFindObjects", () => { });
+        EngineHost.AddScene("MiniGamesSceneFindObjects", FindPlanetsScene.Build);
         EngineHost.AddScene("MiniGamesArrangeGO", () => { });
     }
 

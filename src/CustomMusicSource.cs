@@ -30,6 +30,9 @@ public class CustomMusicSource : MonoBehaviour
         SetStartFade();
         Settings.MusicChanged += HandleMusicChanged;
         Settings.MusicVolumeChanged +=HandleMusicVolumeChanged;
+        Game.Paused += HandlePauseEvent;
+        Game.Resumed += HandleResumeEvent;
+        Game.Ended += HandleEndEvent;
            
         if (MusicPlayer.Instance)
         {
@@ -57,6 +60,9 @@ public class CustomMusicSource : MonoBehaviour
     {
         Settings.MusicChanged -= HandleMusicChanged;
         Settings.MusicVolumeChanged -= HandleMusicVolumeChanged;
+        Game.Paused -= HandlePauseEvent;
+        Game.Resumed -= HandleResumeEvent;
+        Game.Ended -= HandleEndEvent;
     }
     // методы пауза, возобновить, остановить музыку
     void HandlePauseEvent()

@@ -8,6 +8,14 @@ public class Game : MonoBehaviour
 	public static Game Instance;
 	public   enum GameState     { Normal, Pause, Win, Loss, Loading, Setting }
 
+	public delegate void GameStateEvent();
+	/// <summary>
+	/// Raised on entering Pause, on returning from Pause to Normal, and on entering Win or Loss.
+	/// </summary>
+	public static event GameStateEvent Paused = delegate {};
+	public static event GameStateEvent Resumed = delegate {};
+	public static event GameStateEvent Ended = delegate {};
+
 	[Header ("Int variable")]
     [Space(5)]
     private int _nextLevel;
@@ -91,9 +99,12 @@ public class Game : MonoBehaviour
 			switch(st)
 			{
 			case GameState.Normal:
-				// Leaving pause cancels a pending ForcePause invoke.
+				// Leaving pause cancels a pending ForcePause invoke and tells the music to resume.
 				if (cache == GameState.Pause)
+				{
 					CancelInvoke("ForcePause");
+					Resumed();
+				}
 				// Normal restores the scale saved by the last pause, which is 1 before any pause.
 				Time.timeScale = cachedTimeScale;
 				ShowNormal();
@@ -104,16 +115,19 @@ public class Game : MonoBehaviour
 				cachedTimeScale = Time.timeScale;
 				Time.timeScale = 0f;
 				ShowPause();
+				Paused();
 				break;
 
 			case GameState.Win:
 				Time.timeScale = winTimeScale;
 				ShowWin();
+				Ended();
 				break;
 
 			case GameState.Loss:
 				Time.timeScale = lossTimeScale;
 				ShowLoss();
+				Ended();
 				break;
 
 			case GameState.Loading:
@@ -196,7 +210,7 @@ public class Game : MonoBehaviour
 	{
         // запускаем следующий уровень по порядку
         if (Menu.AutoUnlock)
-        _nextLevel = SceneManager.GetActiveScene().buildIndex;
+        _nextLevel = SceneManager.GetActiveScene().buildIndex + 1;
 
         state = GameState.Normal;
 
