@@ -20,7 +20,7 @@ public static class Host
         EngineHost.AddScene("SolarSystemScene", () => { });
         EngineHost.AddScene("EncyclopediaScene", () => { });
         EngineHost.AddScene("MiniGamesSceneFindObjects", FindPlanetsScene.Build);
-        EngineHost.AddScene("MiniGamesArrangeGO", () => { });
+        EngineHost.AddScene("MiniGamesArrangeGO", ArrangeScene.Build);
     }
 
     /// <summary>Registers the build settings, loads the menu and runs its first two frames, in which
@@ -140,6 +140,7 @@ public static class Host
                 if (go.GetComponent<Slider>() is Slider slider) line += "  value " + F(slider.value);
                 if (go.GetComponent<Dropdown>() is Dropdown drop && drop.options.Count > 0) line += "  value " + drop.value + " \"" + drop.options[drop.value].text + "\"";
                 if (go.GetComponent<Selectable>() is Selectable sel && !sel.interactable) line += "  not interactable";
+                if (go.GetComponent<Renderer>() is Renderer renderer && renderer.material.color.a < 1) line += "  alpha " + F(renderer.material.color.a);
                 if (go.GetComponent<AudioSource>() is AudioSource source && source.isPlaying) line += "  playing " + source.clip.name + " volume " + F(source.volume);
                 output.WriteLine(line);
             }
