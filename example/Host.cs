@@ -17,8 +17,8 @@ public static class Host
         if (registered) return;
         registered = true;
         EngineHost.AddScene("menu", MenuScene.Build);
-        EngineHost.AddScene("SolarSystemScene", () => { });
-        EngineHost.AddScene("EncyclopediaScene", () => { });
+        EngineHost.AddScene("SolarSystemScene", SolarSystemScene.Build);
+        EngineHost.AddScene("EncyclopediaScene", EncyclopediaScene.Build);
         EngineHost.AddScene("MiniGamesSceneFindObjects", FindPlanetsScene.Build);
         EngineHost.AddScene("MiniGamesArrangeGO", ArrangeScene.Build);
     }

@@ -1,4 +1,5 @@
 using System.Globalization;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -24,6 +25,9 @@ public class MenuTests
         Play.Do("wait 0.5");
         Assert.True(early > 0f && early < track.volume && track.volume < 1f);
         Assert.True(track.isPlaying);
+
+        Play.Do("wait 4");
+        Assert.Equal(2, EngineHost.AudioLog.Count(sound => sound.StartsWith("MenuTrack")));
     }
 
     [Fact]
@@ -134,6 +138,9 @@ public class MenuTests
     public void SoundAndMusicButtonsToggleWithIconsAndSilenceTheirOutput()
     {
         Play.Start();
+        Settings.SetSoundVolume(0.5f);
+        Play.Do("click SettingBtn", "click SettingBackBtn", "wait 1");
+        Assert.Equal(new[] { "Click 0.5", "Click 0.5" }, EngineHost.AudioLog.Where(sound => sound.StartsWith("Click")));
         Play.Do("click SoundBtnSetting");
         Assert.False(Settings.SoundEnabled);
         Assert.Equal("SoundOffSpr", Play.Get<Image>("SoundBtnSetting").sprite.name);
@@ -194,5 +201,18 @@ public class MenuTests
         {
             CultureInfo.CurrentUICulture = culture;
         }
+    }
+
+    [Fact]
+    public void VisualHelpersTurnTheFpsCounterReadsAndTheOsxHandlerLeaves()
+    {
+        Play.Start();
+        Assert.Null(GameObject.Find("OSXHandler"));
+        Play.Do("wait 1");
+        Assert.Equal("Solar System", Play.Get<TMPro.TextMeshProUGUI>("Logo").text);
+        Assert.Equal(6.2f, GameObject.Find("Logo").transform.localEulerAngles.z, 1);
+        Assert.Equal(62f, GameObject.Find("RotateUI").transform.localEulerAngles.z, 1);
+        Assert.Equal(93f, GameObject.Find("LoadingIndicator").transform.localEulerAngles.z, 1);
+        Assert.Equal(new[] { "FPS: 60 (60-60)" }, EngineHost.Labels);
     }
 }
