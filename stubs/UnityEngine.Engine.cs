@@ -142,9 +142,9 @@ namespace UnityEngine
             if (obj is GameObject go)
             {
                 foreach (Transform child in go.transform.m_Children.ToArray()) DestroyNow(child.gameObject);
-                foreach (Component c in go.m_Components.ToArray()) DestroyNow(c);
                 go.transform.parent?.m_Children.Remove(go.transform);
                 Roots.Remove(go);
+                foreach (Component c in go.m_Components.ToArray()) DestroyNow(c);
                 go.m_Destroyed = true;
                 return;
             }

@@ -27,7 +27,6 @@ namespace UnityEngine
         public static implicit operator bool(Object o) => !(o is null) && !o.m_Destroyed;
         public override bool Equals(object o) => o is Object other ? this == other : o == null && m_Destroyed;
         public override int GetHashCode() => RuntimeHelpers.GetHashCode(this);
-        public override string ToString() => name;
 
         /// <summary>Marks the object now; it goes at the end of the frame and gets no message after this.</summary>
         public static void Destroy(Object obj) => Engine.MarkDestroyed(obj);
@@ -77,14 +76,6 @@ namespace UnityEngine
             foreach (Component c in m_Components)
                 if (!c.m_Destroyed && c is T t) return t;
             return default;
-        }
-
-        public T[] GetComponents<T>()
-        {
-            var list = new List<T>();
-            foreach (Component c in m_Components)
-                if (!c.m_Destroyed && c is T t) list.Add(t);
-            return list.ToArray();
         }
 
         public T GetComponentInChildren<T>()
@@ -153,7 +144,6 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
-        public void StopAllCoroutines() => Engine.Coroutines.RemoveAll(c => ReferenceEquals(c.m_Owner, this));
         public void Invoke(string methodName, float time) => Engine.Invokes.Add((this, methodName, Time.m_Time + time));
         public void CancelInvoke(string methodName) =>
             Engine.Invokes.RemoveAll(i => ReferenceEquals(i.owner, this) && i.method == methodName);
@@ -176,7 +166,7 @@ namespace UnityEngine
 
     public enum Space { World, Self }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Vector3 m_LocalPosition, m_LocalScale = Vector3.one;
         internal Quaternion m_LocalRotation = Quaternion.identity;
@@ -187,7 +177,6 @@ namespace UnityEngine
         public Transform root => m_Parent is null ? this : m_Parent.root;
         public int childCount => m_Children.Count;
         public Transform GetChild(int index) => m_Children[index];
-        public IEnumerator GetEnumerator() => m_Children.ToArray().GetEnumerator();
 
         public void SetParent(Transform p) => SetParent(p, true);
 
@@ -231,7 +220,6 @@ namespace UnityEngine
             set { m_LocalRotation = m_Parent is null ? value : Quaternion.Inverse(m_Parent.rotation) * value; }
         }
 
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
         public Vector3 localEulerAngles { get { return m_LocalRotation.eulerAngles; } set { m_LocalRotation = Quaternion.Euler(value); } }
         public Vector3 forward => rotation * Vector3.forward;
 

@@ -12,14 +12,12 @@ namespace UnityEngine
     public static class Time
     {
         internal const float FrameTime = 1f / 60f;
-        internal static double m_Time, m_UnscaledTime;
+        internal static double m_Time;
 
         public static float timeScale { get; set; } = 1f;
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime => FrameTime;
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float time => (float)m_Time;
-        public static float unscaledTime => (float)m_UnscaledTime;
         public static int frameCount { get; private set; }
 
         internal static void Advance()
@@ -27,12 +25,11 @@ namespace UnityEngine
             frameCount++;
             deltaTime = FrameTime * timeScale;
             m_Time += deltaTime;
-            m_UnscaledTime += FrameTime;
         }
 
         internal static void Reset()
         {
-            m_Time = m_UnscaledTime = 0;
+            m_Time = 0;
             deltaTime = 0;
             timeScale = 1f;
         }
@@ -234,7 +231,6 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static void Log(object message) => Console.Error.WriteLine(message);
         public static void LogError(object message) => Console.Error.WriteLine("Error: " + message);
         public static void LogException(Exception exception) => Console.Error.WriteLine("Exception: " + exception);
     }

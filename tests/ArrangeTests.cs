@@ -1,4 +1,3 @@
-using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -72,17 +71,11 @@ public class ArrangeTests
     [Fact]
     public void RussianCultureGivesRussianTaskAndNames()
     {
-        CultureInfo culture = CultureInfo.CurrentUICulture;
-        try
+        Play.InRussian(() =>
         {
-            CultureInfo.CurrentUICulture = new CultureInfo("ru-RU");
             StartArrange();
             Assert.StartsWith("Расставьте планеты", Play.Get<Text>("TaskInfoText").text);
             Assert.Equal("Плутон", Play.Get<Text>("PlutoText").text);
-        }
-        finally
-        {
-            CultureInfo.CurrentUICulture = culture;
-        }
+        });
     }
 }

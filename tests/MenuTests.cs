@@ -1,4 +1,3 @@
-using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -189,18 +188,12 @@ public class MenuTests
     [Fact]
     public void RussianCultureGivesRussianLogo()
     {
-        CultureInfo culture = CultureInfo.CurrentUICulture;
-        try
+        Play.InRussian(() =>
         {
-            CultureInfo.CurrentUICulture = new CultureInfo("ru-RU");
             Play.Start();
             Play.Do("wait 0.1");
             Assert.Equal("Солнечная система", Play.Get<TMPro.TextMeshProUGUI>("Logo").text);
-        }
-        finally
-        {
-            CultureInfo.CurrentUICulture = culture;
-        }
+        });
     }
 
     [Fact]

@@ -1,4 +1,5 @@
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 
@@ -25,6 +26,21 @@ static class Play
     public static Vector3 Position(string name) => GameObject.Find(name).transform.localPosition;
 
     public static bool Near(Vector3 expected, Vector3 actual) => (expected - actual).magnitude < 0.01f;
+
+    /// <summary>Runs the test under a Russian UI culture, as a Russian system would give.</summary>
+    public static void InRussian(System.Action test)
+    {
+        CultureInfo culture = CultureInfo.CurrentUICulture;
+        try
+        {
+            CultureInfo.CurrentUICulture = new CultureInfo("ru-RU");
+            test();
+        }
+        finally
+        {
+            CultureInfo.CurrentUICulture = culture;
+        }
+    }
 
     /// <summary>Runs the example program itself on the given input and returns what it printed.</summary>
     public static string Program(string input)

@@ -1,4 +1,3 @@
-using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -141,10 +140,8 @@ public class QuizTests
     [Fact]
     public void RussianCultureGivesRussianTasksAndNames()
     {
-        CultureInfo culture = CultureInfo.CurrentUICulture;
-        try
+        Play.InRussian(() =>
         {
-            CultureInfo.CurrentUICulture = new CultureInfo("ru-RU");
             StartQuiz(3);
             Play.Do("wait 1.5");
             Assert.Equal("Выберите земные планеты", Text("TextDescription"));
@@ -153,10 +150,6 @@ public class QuizTests
             Assert.StartsWith("Найдите планету ", Text("TextDescription"));
             Play.Do("click " + planets.Single(p => Text("TextDescription").EndsWith(Play.Get<PlanetsInfo>(p).NameRU)), "wait 0.1");
             Assert.Equal("1 / 5", Text("Score"));
-        }
-        finally
-        {
-            CultureInfo.CurrentUICulture = culture;
-        }
+        });
     }
 }

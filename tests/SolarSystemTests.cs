@@ -1,4 +1,3 @@
-using System.Globalization;
 using System.Linq;
 using TMPro;
 using UnityEngine;
@@ -120,10 +119,8 @@ public class SolarSystemTests
     [Fact]
     public void RussianCultureGivesRussianNamesAndTexts()
     {
-        CultureInfo culture = CultureInfo.CurrentUICulture;
-        try
+        Play.InRussian(() =>
         {
-            CultureInfo.CurrentUICulture = new CultureInfo("ru-RU");
             StartSolarSystem();
             Assert.Equal("Земля", Play.Get<Dropdown>("DropSolarSystem").options[3].text);
             Play.Do("select DropSolarSystem 3", "select DropPlanetSatellites 1");
@@ -134,10 +131,6 @@ public class SolarSystemTests
             Play.Start();
             Play.Do("click EncyclopedyBtn", "wait 1", "click Комета");
             Assert.Equal("Глыба льда и пыли с длинным хвостом.", Play.Get<TextMeshProUGUI>("AllDescription").text);
-        }
-        finally
-        {
-            CultureInfo.CurrentUICulture = culture;
-        }
+        });
     }
 }
