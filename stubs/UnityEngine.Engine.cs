@@ -151,7 +151,7 @@ namespace UnityEngine
             var comp = (Component)obj;
             if (comp.m_Awoken && comp is MonoBehaviour b) Call(b, "OnDestroy");
             comp.m_Destroyed = true;
-            if (!(comp is Transform)) comp.gameObject.m_Components.Remove(comp);
+            if (!(comp is Transform)) comp.gameObject.m_Components.RemoveAll(c => ReferenceEquals(c, comp));
             Coroutines.RemoveAll(c => ReferenceEquals(c.m_Owner, comp));
             Invokes.RemoveAll(i => ReferenceEquals(i.owner, comp));
         }
