@@ -3,7 +3,7 @@ using UnityEngine;
 public class CameraTarget : MonoBehaviour
 {
     //скрипт для камеры
-    public CameraTarget Instance;
+    public static CameraTarget Instance;
     internal GameObject target;
 
     private void Awake()

@@ -53,7 +53,10 @@ public class CustomMusicSource : MonoBehaviour
     // внутреняя регулировка громкости в игре
     void HandleMusicVolumeChanged()
     {
-        s.volume = MaxVolume = Settings.MusicVolume * MusicPlayer.Instance.Volume;
+        // A silenced track only stores the level, which resuming applies.
+        MaxVolume = Settings.MusicVolume * MusicPlayer.Instance.Volume;
+        if (!Wait)
+            s.volume = MaxVolume;
     }
 
     void OnDestroy()
@@ -74,7 +77,8 @@ public class CustomMusicSource : MonoBehaviour
     {
         if (Game.Instance != null)
         {
-            if(Game.Instance.State == Game.GameState.Normal)
+            // With music off the track stays silenced, as it was not paused either.
+            if(Game.Instance.State == Game.GameState.Normal && Settings.MusicEnabled)
             {
               s.volume = MaxVolume = Settings.MusicVolume * MusicPlayer.Instance.Volume;
                if(Wait)
@@ -141,8 +145,9 @@ public class CustomMusicSource : MonoBehaviour
             Destroy(gameObject);
         }
 
-        // While a Menu exists, volume is reapplied from settings every frame.
-        if(Menu.Instance)
+        // While a Menu exists, volume is reapplied from settings every frame, unless the track is
+        // silenced or a fader drives it.
+        if(Menu.Instance && !Wait && !fader)
         {
             s.volume = MaxVolume = Settings.MusicVolume * MusicPlayer.Instance.Volume;
         }
@@ -217,6 +222,8 @@ public class CustomMusicSource : MonoBehaviour
         if (stop)
             return;
 
+        if (fader)
+            Destroy(fader);
         s.volume = MaxVolume;
         s.time = wait_time;
         Wait = false;

@@ -14,6 +14,6 @@ public class LoadingIndicator : MonoBehaviour
     void Update()
     {
         // Speed is in degrees per second of scaled time.
-        tform.Rotate(tform.forward, Time.deltaTime * speed, Space.Self);
+        tform.Rotate(Vector3.forward, Time.deltaTime * speed, Space.Self);
     }
 }

@@ -52,9 +52,9 @@ public class Menu : MonoBehaviour {
 		get { return _nextLevel; }
 		set
         {
-            // A value is kept only if a scene with that build index can be loaded. Otherwise the
-            // previous value, 1 by default, remains.
-            if (Application.CanStreamedLevelBeLoaded(value))
+            // A value is kept only if the scene that far from the current one can be loaded.
+            // Otherwise the previous value, 1 by default, remains.
+            if (Application.CanStreamedLevelBeLoaded(Application.loadedLevel + value))
             {
 			    _nextLevel = value;
 		    }

@@ -131,7 +131,7 @@ public class Settings : MonoBehaviour
         if (Instance == null) {
             Instance = this;
         } else {
-            DestroyObject(this);
+            DestroyObject(this.gameObject);
         }
 
         DontDestroyOnLoad(this.gameObject);

@@ -82,12 +82,13 @@ public class SolarSystemController : MonoBehaviour
                         CamGO.transform.RotateAround(target.position, Vector3.down, SwipeSpeed * Time.deltaTime);
                 }
             }
+        }
 
-            if (Input.GetMouseButtonUp(0))
-            {
-                deltaX = Input.mousePosition.x;
-                SwipeBool = false;
-            }
+        // A release anywhere ends the swipe.
+        if (Input.GetMouseButtonUp(0))
+        {
+            deltaX = Input.mousePosition.x;
+            SwipeBool = false;
         }
     }
     //Заполнение выпадающего списка названием планет

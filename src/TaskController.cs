@@ -102,7 +102,8 @@ public class TaskController : MonoBehaviour
     }
 
     /// <summary>
-    /// Open panel hides planet names, closed panel shows them; both paths also dim every planet.
+    /// Open panel hides planet names, closed panel shows them, except in type 5, whose question is
+    /// the name; both paths also dim every planet.
     /// </summary>
     private void UpdateName()
     {
@@ -113,7 +114,7 @@ public class TaskController : MonoBehaviour
 
         if (!OpenTask)
         {
-            HidePlanetsAll(false);
+            HidePlanetsAll(TaskType == 5);
         }
     }
 

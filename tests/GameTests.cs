@@ -75,6 +75,26 @@ public class GameTests
     }
 
     [Fact]
+    public void MusicTurnedOffStaysSilentAfterARestartAndAPauseAndComesBackWhenTurnedOn()
+    {
+        Play.Start();
+        Play.Do("click MiniGamesBtn", "wait 1", "click Task3", "click PauseBtn", "wait 2", "click MusicBtn", "click MusicBtn", "wait 0.2");
+        Assert.Equal(1f, Track().volume);
+
+        Play.Do("click MusicBtn");
+        Host.Start();
+        Play.Do("wait 1");
+        Assert.True(Track().isPlaying);
+        Assert.Equal(0f, Track().volume);
+        Play.Do("click MiniGamesBtn", "wait 1", "click Task3", "click PauseBtn", "wait 1.5", "click PauseGameBtn", "click ResumeBtn", "wait 0.5");
+        Assert.Equal("GameTrack", Track().clip.name);
+        Assert.Equal(0f, Track().volume);
+
+        Play.Do("click MusicBtn", "wait 0.5");
+        Assert.True(Track().volume > 0f && Track().isPlaying);
+    }
+
+    [Fact]
     public void RestartReloadsMenuLoadsTheMenuAndEscapeAfterTheEndToo()
     {
         StartGame();

@@ -117,6 +117,10 @@ public class QuizTests
         Play.Do("click TaskBtn", "wait 0.5");
         Assert.Equal(240f, Play.Position("TaskDescriptionPanel").y);
         Assert.True(Play.Get<Text>("MarsName").enabled);
+
+        StartQuiz(5);
+        Play.Do("wait 1.5");
+        Assert.False(Play.Get<Text>("MarsName").enabled);
     }
 
     [Fact]

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 public class SettingsTests
@@ -24,6 +25,15 @@ public class SettingsTests
         Assert.False(Settings.SoundEnabled);
         Assert.True(Settings.MusicEnabled);
         Assert.Equal(0.25f, Settings.MusicVolume);
+    }
+
+    [Fact]
+    public void ReturningToTheMenuKeepsOneSettingsObject()
+    {
+        Play.Start();
+        Play.Do("click SolarSystemBtn", "wait 0.5", "click PauseGameBtn", "click MenuBtn", "wait 0.5");
+        Assert.Equal("menu", Application.loadedLevelName);
+        Assert.Single(SceneManager.GetActiveScene().GetRootGameObjects(), go => go.name == "Settings");
     }
 
     [Fact]
