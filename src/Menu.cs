@@ -783,15 +783,12 @@ public class Menu : MonoBehaviour {
 		LeanTween.cancel(BackSettingBtn);
 		LeanTween.cancel(MusicBtnMenu);
 		LeanTween.cancel(SoundBtnMenu);
-		bool boolRes = true;
-		BackSettingBtn.GetComponent<Button>().interactable = boolRes;
-		LeanTween.moveLocal(BackSettingBtn, new Vector3(-180, 75, 0), 0.25f).setOnCompleteParam(boolRes);
-		boolRes = true;
-		MusicBtnMenu.GetComponent<Button>().interactable = boolRes;
-		LeanTween.moveLocal(MusicBtnMenu, new Vector3(-100, 75, 0), 0.25f).setDelay(0.1f).setOnCompleteParam(boolRes);
-		boolRes = true;
-		SoundBtnMenu.GetComponent<Button>().interactable = boolRes;
-		LeanTween.moveLocal(SoundBtnMenu, new Vector3(-10, 75, 0), 0.25f).setDelay(0.15f).setOnCompleteParam(boolRes);
+		BackSettingBtn.GetComponent<Button>().interactable = true;
+		LeanTween.moveLocal(BackSettingBtn, new Vector3(-180, 75, 0), 0.25f).setOnCompleteParam(true);
+		MusicBtnMenu.GetComponent<Button>().interactable = true;
+		LeanTween.moveLocal(MusicBtnMenu, new Vector3(-100, 75, 0), 0.25f).setDelay(0.1f).setOnCompleteParam(true);
+		SoundBtnMenu.GetComponent<Button>().interactable = true;
+		LeanTween.moveLocal(SoundBtnMenu, new Vector3(-10, 75, 0), 0.25f).setDelay(0.15f).setOnCompleteParam(true);
 	}
 
 	/// <summary>

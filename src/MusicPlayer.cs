@@ -140,7 +140,7 @@ public class MusicPlayer : MonoBehaviour {
     {
         // TrackPrefab must carry a CustomMusicSource. The clip must be non-null, and the public
         // Play(AudioClip) passes it through unchecked.
-        GameObject track = Instantiate(TrackPrefab, transform.position, transform.rotation) as GameObject;
+        GameObject track = Instantiate(TrackPrefab, transform.position, transform.rotation);
         track.transform.parent = this.transform;
         track.name = clip.name;
 
@@ -205,8 +205,7 @@ public class MusicPlayer : MonoBehaviour {
 
             var clips = Resources.LoadAll("Music");
             foreach (Object clip in clips) {
-                var c = (AudioClip)clip;
-                all_music.Add(c);
+                all_music.Add((AudioClip)clip);
             }
         }
 
@@ -215,8 +214,7 @@ public class MusicPlayer : MonoBehaviour {
 
             var clips = Resources.LoadAll("Music/Menu");
             foreach (Object clip in clips) {
-                var c = (AudioClip)clip;
-                menu_music.Add(c);
+                menu_music.Add((AudioClip)clip);
             }
         }
 
@@ -225,8 +223,7 @@ public class MusicPlayer : MonoBehaviour {
 
             var clips = Resources.LoadAll("Music/Game");
             foreach (Object clip in clips) {
-                var c = (AudioClip)clip;
-                game_music.Add(c);
+                game_music.Add((AudioClip)clip);
             }
         }
     }

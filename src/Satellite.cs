@@ -16,7 +16,4 @@ public class Satellite
 
 public class SatelliteController : MonoBehaviour
 {
-    public SatelliteController()
-    {
-    }
 }

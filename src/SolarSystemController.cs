@@ -149,12 +149,11 @@ public class SolarSystemController : MonoBehaviour
     void SelectionSatellite(int id)
     {
         List<Dropdown.OptionData> data = new List<Dropdown.OptionData>();
-        data.Clear();
         DropPlanetSatellites.ClearOptions();
         // Starting at -1 puts "None" at option 0, so option k maps to Moon[k-1].
         for (int i = -1; i < AllObject[id].Moon.Count; i++)
         {
-            Dropdown.OptionData dat = new Dropdown.OptionData();
+            Dropdown.OptionData dat;
             if (i == -1)
                 dat = new Dropdown.OptionData("None");
             else
