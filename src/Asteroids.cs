@@ -26,7 +26,7 @@ public class Asteroids : MonoBehaviour
     private void Start()
     {
         // 360 degrees to radians, about 6.283; this is why angle must not be converted twice.
-        angle = angle * Mathf.PI / 180; //делаем круг
+        angle = angle * Mathf.Deg2Rad; //делаем круг
         Create();
     }
 

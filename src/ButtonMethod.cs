@@ -30,9 +30,9 @@ public class ButtonMethod : MonoBehaviour
 
     private void PlayBtnTweenEnd()              // концовка анимации для первых 3х кнопок
     {
-        LeanTween.scale(MenuContr.MiniGamesBtn, new Vector3(1f, 1f, 1f), 0.25f);
-        LeanTween.scale(MenuContr.EncyclopedyBtn, new Vector3(1f, 1f, 1f), 0.25f);
-        LeanTween.scale(MenuContr.SolarSystemBtn, new Vector3(1f, 1f, 1f), 0.25f);
+        LeanTween.scale(MenuContr.MiniGamesBtn, Vector3.one, 0.25f);
+        LeanTween.scale(MenuContr.EncyclopedyBtn, Vector3.one, 0.25f);
+        LeanTween.scale(MenuContr.SolarSystemBtn, Vector3.one, 0.25f);
     }
 
     public void SettingBtn_Click()
@@ -60,7 +60,7 @@ public class ButtonMethod : MonoBehaviour
     private void SettingBackBtnTweenEnd()
     {
         MenuContr.LogoGO.SetActive(true);
-        LeanTween.scale(MenuContr.SettingBtn, new Vector3(1f, 1f, 1f), 0.25f);
+        LeanTween.scale(MenuContr.SettingBtn, Vector3.one, 0.25f);
         AllBtnShow(3);
     }
 
@@ -78,7 +78,7 @@ public class ButtonMethod : MonoBehaviour
 
     private void MiniGamesBtnTweenEnd()
     {
-        LeanTween.moveLocal(MenuContr.MiniGamesSelectPanel, new Vector3(0, 0, 0), 0.25f);
+        LeanTween.moveLocal(MenuContr.MiniGamesSelectPanel, Vector3.zero, 0.25f);
     }
 
 
@@ -93,8 +93,8 @@ public class ButtonMethod : MonoBehaviour
     {
         MenuContr.LogoGO.SetActive(true);
         AllBtnShow(0);
-        LeanTween.scale(MenuContr.SettingBtn, new Vector3(1f, 1f, 1f), 0.25f);
-        LeanTween.scale(MenuContr.MiniGamesBtn, new Vector3(1f, 1f, 1f), 0.25f);
+        LeanTween.scale(MenuContr.SettingBtn, Vector3.one, 0.25f);
+        LeanTween.scale(MenuContr.MiniGamesBtn, Vector3.one, 0.25f);
     }
 
 
@@ -164,24 +164,24 @@ public class ButtonMethod : MonoBehaviour
         switch (i)    // тут показываем кнопки, только те которые нужно
         {
             case 0:
-                LeanTween.scale(MenuContr.EncyclopedyBtn, new Vector3(1, 1, 1), 0.25f);
-                LeanTween.scale(MenuContr.SolarSystemBtn, new Vector3(1, 1, 1), 0.25f);
+                LeanTween.scale(MenuContr.EncyclopedyBtn, Vector3.one, 0.25f);
+                LeanTween.scale(MenuContr.SolarSystemBtn, Vector3.one, 0.25f);
                 break;
 
             case 1:
-                LeanTween.scale(MenuContr.MiniGamesBtn, new Vector3(1, 1, 1), 0.25f);
-                LeanTween.scale(MenuContr.SolarSystemBtn, new Vector3(1, 1, 1), 0.25f);
+                LeanTween.scale(MenuContr.MiniGamesBtn, Vector3.one, 0.25f);
+                LeanTween.scale(MenuContr.SolarSystemBtn, Vector3.one, 0.25f);
                 break;
 
             case 2:
-                LeanTween.scale(MenuContr.MiniGamesBtn, new Vector3(1, 1, 1), 0.25f);
-                LeanTween.scale(MenuContr.EncyclopedyBtn, new Vector3(1, 1, 1), 0.25f);
+                LeanTween.scale(MenuContr.MiniGamesBtn, Vector3.one, 0.25f);
+                LeanTween.scale(MenuContr.EncyclopedyBtn, Vector3.one, 0.25f);
                 break;
 
             case 3:
-                LeanTween.scale(MenuContr.MiniGamesBtn, new Vector3(1, 1, 1), 0.25f);
-                LeanTween.scale(MenuContr.EncyclopedyBtn, new Vector3(1, 1, 1), 0.25f);
-                LeanTween.scale(MenuContr.SolarSystemBtn, new Vector3(1, 1, 1), 0.25f);
+                LeanTween.scale(MenuContr.MiniGamesBtn, Vector3.one, 0.25f);
+                LeanTween.scale(MenuContr.EncyclopedyBtn, Vector3.one, 0.25f);
+                LeanTween.scale(MenuContr.SolarSystemBtn, Vector3.one, 0.25f);
                 break;
         }
     }

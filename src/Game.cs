@@ -462,7 +462,7 @@ public class Game : MonoBehaviour
     void ReturnSettingBtn()
     {
         LeanTween.cancel(PauseBtn);
-        LeanTween.rotate(PauseBtn, new Vector3(0, 0f, 0f), 0.25f);
+        LeanTween.rotate(PauseBtn, Vector3.zero, 0.25f);
     }
 
 

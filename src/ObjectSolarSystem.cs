@@ -72,7 +72,7 @@ public class ObjectSolarSystem
             Cam.transform.localEulerAngles = LocalRot;
         // Undoes the local scale that parenting adjusted to offset the planet's scale.
         if (Scale)
-            Cam.transform.localScale = new Vector3(1, 1, 1);
+            Cam.transform.localScale = Vector3.one;
         Cam.transform.localPosition = LocalPos;
         if (SolarSystemController.Instance.targetCanvas != null)
             SolarSystemController.Instance.targetCanvas.SetActive(false);
