@@ -40,16 +40,16 @@ public class Asteroids : MonoBehaviour
         // Starts at 1, so only count-1 asteroids are made and the angle 0 slot stays empty.
         for (int i = 1; i < count; i++)
         {
-            GameObject newptefab; // выбираем префаб для размещения
+            GameObject newPrefab; // выбираем префаб для размещения
             // Slots 4, 6, 8 and 10 always use the first prefab, so the anchored objects look
             // alike.
             if (i != 4 && i != 6 && i != 8 && i != 10)
             {
-                newptefab = AsteroidPrefabs[Random.Range(0, AsteroidPrefabs.Length)];
+                newPrefab = AsteroidPrefabs[Random.Range(0, AsteroidPrefabs.Length)];
             }
             else
             {
-                newptefab = AsteroidPrefabs[0];
+                newPrefab = AsteroidPrefabs[0];
             }
 
             point = transform.position;
@@ -60,25 +60,25 @@ public class Asteroids : MonoBehaviour
                        Random.Range(-30, 30) +
                        Mathf.Cos(angle / count * i) * Radius;
             newpos.y = Sun.position.y + Random.Range(0, 25);
-            var Perfab = Instantiate(newptefab, newpos, Quaternion.identity); // создаем объект
-            AllChild.Add(Perfab);
-            Perfab.AddComponent<Asteroid>(); // добавляем скрипт для крутеля
-            Perfab.transform.parent = gameObject.transform;
+            var newAsteroid = Instantiate(newPrefab, newpos, Quaternion.identity); // создаем объект
+            AllChild.Add(newAsteroid);
+            newAsteroid.AddComponent<Asteroid>(); // добавляем скрипт для крутеля
+            newAsteroid.transform.parent = gameObject.transform;
             // Ctrl.AllObject needs at least 19 entries; count must exceed 10 for all four anchors
             // to be set.
             switch (i) // подставляе имя на якоря чтоб их выделяла и было понятно где это находится
             {
                 case 4:
-                    Ctrl.AllObject[15].ThisTransform = Perfab.transform;
+                    Ctrl.AllObject[15].ThisTransform = newAsteroid.transform;
                     break;
                 case 6:
-                    Ctrl.AllObject[16].ThisTransform = Perfab.transform;
+                    Ctrl.AllObject[16].ThisTransform = newAsteroid.transform;
                     break;
                 case 8:
-                    Ctrl.AllObject[17].ThisTransform = Perfab.transform;
+                    Ctrl.AllObject[17].ThisTransform = newAsteroid.transform;
                     break;
                 case 10:
-                    Ctrl.AllObject[18].ThisTransform = Perfab.transform;
+                    Ctrl.AllObject[18].ThisTransform = newAsteroid.transform;
                     break;
             }
         }

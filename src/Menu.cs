@@ -773,10 +773,10 @@ public class Menu : MonoBehaviour {
 		// The opening sequence slides the settings button to x -282 over 0.25 s, then slides back,
 		// music and sound down to y 75 with delays of 0, 0.1 and 0.15 s. The last one finishes at
 		// about 0.25 + 0.15 + 0.25 = 0.65 s.
-		LeanTween.moveLocal(SettingBtn, new Vector3(-282, 79, 0), 0.25f).setOnComplete(LeanTweeSettingButton);
+		LeanTween.moveLocal(SettingBtn, new Vector3(-282, 79, 0), 0.25f).setOnComplete(LeanTweenSettingButton);
 	}
 
-	internal void LeanTweeSettingButton()
+	internal void LeanTweenSettingButton()
 	{
 		// Running tweens are cancelled first, so opening during a close does not leave two tweens
 		// moving the same button.
@@ -821,10 +821,10 @@ public class Menu : MonoBehaviour {
 		st = MenuState.Normal;
 		// The settings button returns to x -169 and becomes clickable again only when this tween
 		// ends. Until then it stays non-interactable after OpenPanelSettingButton_Click.
-		LeanTween.moveLocal(SettingBtn, new Vector3(-169, 79, 0), 0.25f).setOnComplete(ShowSettinBtn);
+		LeanTween.moveLocal(SettingBtn, new Vector3(-169, 79, 0), 0.25f).setOnComplete(EnableSettingBtn);
 	}
 
-	internal void ShowSettinBtn()
+	internal void EnableSettingBtn()
 	{
 		SettingBtn.GetComponent<Button>().interactable = true;
 	}

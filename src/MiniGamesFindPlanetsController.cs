@@ -13,12 +13,12 @@ public class MiniGamesFindPlanetsController : MonoBehaviour
     /// <summary>
     /// Index into CamTargetPosition; it wraps at both ends.
     /// </summary>
-    private int i = 0;
+    private int targetIndex = 0;
     private float XStartPos;
 
     void Start()
     {
-        i = 0;
+        targetIndex = 0;
     }
 
     // Update is called once per frame
@@ -27,7 +27,7 @@ public class MiniGamesFindPlanetsController : MonoBehaviour
         if (Game.Instance.State == Game.GameState.Normal)
         {
             //Move camera
-            CamGO.transform.position = Vector3.Lerp(CamGO.transform.position, CamTargetPosition[i], 5f * Time.deltaTime);
+            CamGO.transform.position = Vector3.Lerp(CamGO.transform.position, CamTargetPosition[targetIndex], 5f * Time.deltaTime);
 
             //Swipe camera
             Swipe();
@@ -67,21 +67,21 @@ public class MiniGamesFindPlanetsController : MonoBehaviour
     //Left Button
     public void LeftBtnClick()
     {
-        i--;
-        if (i < 0)
+        targetIndex--;
+        if (targetIndex < 0)
         {
             // Going left from the first point wraps to the last one.
-            i = CamTargetPosition.Length - 1;
+            targetIndex = CamTargetPosition.Length - 1;
         }
     }
     //Right Button
     public void RightBtnClick()
     {
-        i++;
+        targetIndex++;
 
-        if (i >= CamTargetPosition.Length)
+        if (targetIndex >= CamTargetPosition.Length)
         {
-            i = 0;
+            targetIndex = 0;
         }
     }
 }

@@ -19,12 +19,12 @@ public class MusicPlayer : MonoBehaviour {
 
     public float Volume = 1f;
 
-    [System.Obsolete ("Use UserSettings.MusicEnabled instead")]
+    [System.Obsolete ("Use Settings.MusicEnabled instead")]
     public static bool IsAvailable {
         get { return Settings.MusicEnabled; }
     }
 
-    [System.Obsolete ("Use UserSettings.MusicEnabled instead")]
+    [System.Obsolete ("Use Settings.MusicEnabled instead")]
     public static bool Enabled {
         get { return Settings.MusicEnabled; }
     }

@@ -18,10 +18,10 @@ public class SolarSystemController : MonoBehaviour
     public GameObject RePlanetBtn;
     public List<ObjectSolarSystem> AllObject;
     [Space(15f)]
-    Dropdown.OptionDataList satelliteDate;
+    Dropdown.OptionDataList satelliteData;
 
     [Space(15f)]
-    float deltaX;
+    float XStartPos;
     bool SwipeBool = false;
     public float SwipeSpeed;
     public Transform target;
@@ -61,24 +61,24 @@ public class SolarSystemController : MonoBehaviour
         {
             if (Input.GetMouseButtonDown(0))
             {
-                // deltaX holds the press position, not the previous frame's, so the camera keeps
+                // The press position is kept, not the previous frame's, so the camera keeps
                 // turning at a fixed rate while the finger stays on one side.
-                deltaX = Input.mousePosition.x;
+                XStartPos = Input.mousePosition.x;
                 SwipeBool = true;
             }
             if (SwipeBool && !EvSystem.IsPointerOverGameObject())
             {
-                if (Input.mousePosition.x > deltaX)
+                if (Input.mousePosition.x > XStartPos)
                 {
                     // The 20-pixel dead zone around the press point keeps taps from turning the
                     // camera.
-                    if (Mathf.Abs(Input.mousePosition.x - deltaX) > 20)
+                    if (Mathf.Abs(Input.mousePosition.x - XStartPos) > 20)
                         CamGO.transform.RotateAround(target.position, Vector3.up, SwipeSpeed * Time.deltaTime);
                 }
                 // Vector3.down reverses the orbit direction for a leftward drag.
-                if (Input.mousePosition.x < deltaX)
+                if (Input.mousePosition.x < XStartPos)
                 {
-                    if (Mathf.Abs(Input.mousePosition.x - deltaX) > 20)
+                    if (Mathf.Abs(Input.mousePosition.x - XStartPos) > 20)
                         CamGO.transform.RotateAround(target.position, Vector3.down, SwipeSpeed * Time.deltaTime);
                 }
             }
@@ -87,7 +87,7 @@ public class SolarSystemController : MonoBehaviour
         // A release anywhere ends the swipe.
         if (Input.GetMouseButtonUp(0))
         {
-            deltaX = Input.mousePosition.x;
+            XStartPos = Input.mousePosition.x;
             SwipeBool = false;
         }
     }

@@ -347,7 +347,7 @@ public class TaskController : MonoBehaviour
         HideName = hideName;
         for (int i = 0; i < PlanetsMassive.Length; i++)
         {
-            // Alpha 90 of 255 dims every planet; CorutineShowPlanetsOne restores full white on
+            // Alpha 90 of 255 dims every planet; CoroutineShowPlanetsOne restores full white on
             // selection.
             PlanetsMassive[i].GetComponent<MeshRenderer>().material.color = new Color32(144, 144, 144, 90); // 90 прозрпчность 0 - 255
             if (!hideName)
@@ -367,10 +367,10 @@ public class TaskController : MonoBehaviour
     /// </summary>
     internal void ShowPlanetsOne(GameObject GO, float time)
     {
-        StartCoroutine(CorutineShowPlanetsOne(GO, time));
+        StartCoroutine(CoroutineShowPlanetsOne(GO, time));
     }
 
-    private IEnumerator CorutineShowPlanetsOne(GameObject GO, float time)
+    private IEnumerator CoroutineShowPlanetsOne(GameObject GO, float time)
     {
         yield return new WaitForSeconds(time);
         GO.GetComponent<MeshRenderer>().material.color = new Color32(255, 255, 255, 255);
@@ -382,10 +382,10 @@ public class TaskController : MonoBehaviour
     /// </summary>
     internal void HidePlanetsOne(GameObject GO, float time)
     {
-        StartCoroutine(CorutineHidePlanetsOne(GO, time));
+        StartCoroutine(CoroutineHidePlanetsOne(GO, time));
     }
 
-    private IEnumerator CorutineHidePlanetsOne(GameObject GO, float time)
+    private IEnumerator CoroutineHidePlanetsOne(GameObject GO, float time)
     {
         //снимаем подсветку с планеты
         yield return new WaitForSeconds(time);
