@@ -128,7 +128,6 @@ namespace UnityEngine.UI
 
         public class OptionDataList
         {
-            public List<OptionData> options = new List<OptionData>();
         }
     }
 }
